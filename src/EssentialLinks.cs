@@ -42,13 +42,13 @@ public class EssentialLinks : MonoBehaviour
 		string S=string.Empty;
 		switch (A) 
 		{
-		case AccountNames.MiroRo_Games:
+		case AccountNames.TapAction_Games:
 			S= ("https://play.google.com/store/apps/developer?id=Example%20Developer%20One&hl=en");
 			break;
 		case AccountNames.Galactic_Games:
 			S= ("https://play.google.com/store/apps/developer?id=Example+Developer+Two");
 			break;
-		case AccountNames.BraroVia_Games:
+		case AccountNames.DragonMonster_Games:
 			S= ("https://play.google.com/store/apps/developer?id=Example+Developer+Three");
 			break;
 		default:

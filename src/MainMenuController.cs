@@ -175,10 +175,10 @@ public class MainMenuController : MonoBehaviour {
 			Application.Quit ();
 			break;
 		case "rateus":
-			EL.Rate_Us(AccountType.Android);
+			EL.Rate_Us(AccountType.GooglePlay);
 			break;
 		case "more":
-				EL.More_Games (AccountNames.BraroVia_Games, AccountType.Android);
+				EL.More_Games (AccountNames.DragonMonster_Games, AccountType.GooglePlay);
 			break;
 		case "play":
 			mainMenupanel.SetActive (false);

@@ -1,0 +1,7 @@
+/// <summary>
+/// The store whose links EssentialLinks opens.
+/// </summary>
+public enum AccountType
+{
+    GooglePlay
+}

@@ -1,0 +1,4 @@
+// Stand-in for DOTween's namespace, which the main menu names and calls nothing from.
+namespace DG.Tweening
+{
+}
