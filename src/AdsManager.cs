@@ -88,7 +88,7 @@ public class AdsManager : MonoBehaviour
 
     public void RequestUnityAd()
     {
-        Advertisement.Initialize(androidUnityId, true);
+        Advertisement.Initialize(androidUnityId, isTestMode);
     }
 
     public void ShowUnityAd()

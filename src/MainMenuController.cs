@@ -359,6 +359,7 @@ public class MainMenuController : MonoBehaviour {
 			price.SetActive (true);
 			priceText.text = (gunPrices (currentSelectedGun)).ToString ();
 			buyButton.SetActive (true);
+			lockGO.SetActive (true);
 			playButtonGo.SetActive (false);
 			guns_Upgrade_GameObject.SetActive (false);
 		}
@@ -415,7 +416,11 @@ public class MainMenuController : MonoBehaviour {
 
 	//Editing Gun Properties
 	public void editingGunproperties(Button B){
-		// Each upgrade costs 100 cash and adds 10 to one stat.
+		// Each upgrade costs 100 cash and adds 10 to one stat; a stat already at 100 is full and
+		// takes no upgrade.
+		if (PlayerPrefs.GetInt (PP.gunPropertiesPrefs + currentSelectedGun + B.name) >= 100) {
+			return;
+		}
 		if (PlayerPrefs.GetInt (PP.CashPrefs) >= 100) {
 			CashAddFunc (100, CashHandler.Subtract);
 

@@ -72,7 +72,7 @@ public class JobTests
 		Assert.Equal("0 0 0", M.cashText.text + " " + M.goldText.text + " " + M.starsText.text);
 		Scenes.Frame(0f);
 		Assert.True(RewardedVideoAdTest.instance.isLoaded);
-		LogInOrder("Advertisement.Initialize YOUR_ANDROID_GAME_ID", "StartAppWrapper.addBanner AUTOMATIC TOP", "RewardedVideoAd YOUR_PLACEMENT_ID load", "InterstitialAd YOUR_PLACEMENT_ID load", "InterstitialAd YOUR_PLACEMENT_ID loaded");
+		LogInOrder("Advertisement.Initialize YOUR_ANDROID_GAME_ID testMode False", "StartAppWrapper.addBanner AUTOMATIC TOP", "RewardedVideoAd YOUR_PLACEMENT_ID load", "InterstitialAd YOUR_PLACEMENT_ID load", "InterstitialAd YOUR_PLACEMENT_ID loaded");
 	}
 
 	[Fact]
