@@ -357,7 +357,7 @@ public class MainMenuController : MonoBehaviour {
 			guns_Upgrade_GameObject.SetActive (true);
 		} else {
 			price.SetActive (true);
-			priceText.text = (gunPrices (currentSelectedGun)).ToString ();
+			priceText.text = gunPrices (currentSelectedGun).ToString ();
 			buyButton.SetActive (true);
 			lockGO.SetActive (true);
 			playButtonGo.SetActive (false);
@@ -480,7 +480,7 @@ public class MainMenuController : MonoBehaviour {
 					currentSelectedGun = 9;
 				}
 
-				PlayerPrefs.SetInt (PP.gunPropertiesPrefs + currentSelectedGun.ToString () + j.ToString (), gunProperites (currentSelectedGun, j));
+				PlayerPrefs.SetInt (PP.gunPropertiesPrefs + currentSelectedGun.ToString () + j.ToString (), gunProperties (currentSelectedGun, j));
 			}
 		}
 		currentSelectedGun = 3;
@@ -490,9 +490,9 @@ public class MainMenuController : MonoBehaviour {
 	/// The key is the gun id followed by the stat digit: gun 6, stat 1 gives "61", which returns
 	/// 50. This relies on every gun id being one digit. Unknown pairs give 0.
 	/// </summary>
-	int gunProperites(int i,int j){
+	int gunProperties(int i,int j){
 		int p = 0;
-		switch (i.ToString () + "" +  j.ToString ()) {
+		switch (i.ToString () + j.ToString ()) {
 		case "20":
 			p = 10;
 			break;
