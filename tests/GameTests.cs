@@ -8,13 +8,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/JOBS.md, through the scenes and commands of the start program.
-public class JobTests
+// One test for each thing the game does, through the scenes and commands of the start program.
+public class GameTests
 {
 	StringWriter log = new StringWriter();
 
 	// A fresh install: no objects, no prefs, no AdsManager left from the test before.
-	public JobTests()
+	public GameTests()
 	{
 		Engine.Reset();
 		AdsManager.instance = null;
